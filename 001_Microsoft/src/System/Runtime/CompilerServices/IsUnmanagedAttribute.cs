@@ -1,0 +1,4 @@
+namespace System.Runtime.CompilerServices
+{
+    internal sealed class IsUnmanagedAttribute : System.Attribute {}
+}

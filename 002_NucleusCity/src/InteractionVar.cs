@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace NucleusCity
+{
+    [System.Serializable]
+    public class InteractionVar
+    {
+        public string name;
+        public bool isTrue;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace NucleusCity
+{
+    public class MainMenu : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace NucleusCity
+{
+    public class Quit : MonoBehaviour
+    {
+        public void DoTheNeedful()
+        {
+            Application.Quit();
+        }
+    }
+}
