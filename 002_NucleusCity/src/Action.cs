@@ -38,7 +38,7 @@ namespace NucleusCity
     }
 
     [System.Serializable]
-    public class SetInterVar : Action
+    public partial class SetInterVar : Action
     {
         public string interVar; // Key of interactable variable
         public bool onOff; // True = on, false = off
@@ -48,7 +48,7 @@ namespace NucleusCity
     }
 
     [System.Serializable]
-    public class SwitchInterVar : Action
+    public partial class SwitchInterVar : Action
     {
         public string interVar; // Key of interactable variable
         public int trueOutcomeID;
@@ -58,7 +58,7 @@ namespace NucleusCity
     }
 
     [System.Serializable]
-    public class SetSwitch : Action
+    public partial class SetSwitch : Action
     {
         public string whichSwitch; // Key of Switch
         public bool onOff; // True = on, false = off
@@ -68,7 +68,7 @@ namespace NucleusCity
     }
 
     [System.Serializable]
-    public class SwitchSwitch : Action
+    public partial class SwitchSwitch : Action
     {
         public string whichSwitch; // Key of Switch
         public int trueOutcomeID;

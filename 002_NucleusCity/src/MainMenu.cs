@@ -7,5 +7,9 @@ namespace NucleusCity
 {
     public class MainMenu : MonoBehaviour
     {
+        public void Play()
+        {
+            SceneManager.LoadScene("Intro");
+        }
     }
 }

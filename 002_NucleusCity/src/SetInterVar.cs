@@ -1,13 +1,8 @@
 namespace NucleusCity
 {
-    [System.Serializable]
-    public class SetInterVar : Action
+    public partial class SetInterVar : Action
     {
-        public string interVar;
-        public bool onOff;
-        public int outcomeID;
-        
-        public SetInterVar(string nInterVar, bool nOnOff, int nOutcome)
+        public SetInterVar(string nInterVar, bool nOnOff, int nOutcome) : base(ActionType.SetInterVar, 0, 0)
         {
             ActionType = ActionType.SetInterVar;
             interVar = nInterVar;

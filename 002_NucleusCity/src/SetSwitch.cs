@@ -1,13 +1,8 @@
 namespace NucleusCity
 {
-    [System.Serializable]
-    public class SetSwitch : Action
+    public partial class SetSwitch : Action
     {
-        public string whichSwitch;
-        public bool onOff;
-        public int outcomeID;
-        
-        public SetSwitch(string nSwitch, bool nOnOff, int nOutcome)
+        public SetSwitch(string nSwitch, bool nOnOff, int nOutcome) : base(ActionType.SetSwitch, 0, 0)
         {
             ActionType = ActionType.SetSwitch;
             whichSwitch = nSwitch;

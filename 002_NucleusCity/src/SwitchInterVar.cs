@@ -1,13 +1,8 @@
 namespace NucleusCity
 {
-    [System.Serializable]
-    public class SwitchInterVar : Action
+    public partial class SwitchInterVar : Action
     {
-        public string interVar;
-        public int trueOutcomeID;
-        public int falseOutcomeID;
-        
-        public SwitchInterVar(string nInterVar, int nTrueOutcome, int nFalseOutcome)
+        public SwitchInterVar(string nInterVar, int nTrueOutcome, int nFalseOutcome) : base(ActionType.SwitchInterVar, 0, 0)
         {
             ActionType = ActionType.SwitchInterVar;
             interVar = nInterVar;

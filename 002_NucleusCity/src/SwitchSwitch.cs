@@ -1,13 +1,8 @@
 namespace NucleusCity
 {
-    [System.Serializable]
-    public class SwitchSwitch : Action
+    public partial class SwitchSwitch : Action
     {
-        public string whichSwitch;
-        public int trueOutcomeID;
-        public int falseOutcomeID;
-        
-        public SwitchSwitch(string nSwitch, int nTrueOutcome, int nFalseOutcome)
+        public SwitchSwitch(string nSwitch, int nTrueOutcome, int nFalseOutcome) : base(ActionType.SwitchSwitch, 0, 0)
         {
             ActionType = ActionType.SwitchSwitch;
             whichSwitch = nSwitch;
