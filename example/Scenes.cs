@@ -252,6 +252,8 @@ namespace NucleusCity.Example
         private static LevelManager NewLevel(MusicTrack track, Interactable[] interactables, GameObject[] activables, Animationer[] animationers, params float[] spawns)
         {
             LevelManager level = New("Level").AddComponent<LevelManager>();
+            level.minX = -10f;
+            level.maxX = 10f;
             level.musicTrack = track;
             level.interactables = interactables;
             level.activableObjects = activables;

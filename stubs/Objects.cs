@@ -10,14 +10,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject go)
-            {
-                Engine.Remove(go);
-            }
-            else if (obj is Component c)
-            {
-                c.gameObject.components.Remove(c);
-            }
+            Engine.Remove((GameObject)obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -109,7 +102,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         internal bool awoken;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
