@@ -82,6 +82,14 @@ namespace NucleusCity.Tests
             Engine.Frames(20);
         }
 
+        // Walks to the sphere in Environment and talks until its first choice shows.
+        public static void SphereChoices()
+        {
+            WalkTo(3f);
+            Key(KeyCode.E);
+            Key(KeyCode.E);
+        }
+
         public static bool Playing(string clip)
         {
             return System.Array.Exists(Object.FindObjectsOfType<AudioSource>(), source => source.isPlaying && source.clip.name == clip);

@@ -53,9 +53,7 @@ namespace NucleusCity.Tests
         public void Choose()
         {
             Game.Start("Environment");
-            Game.WalkTo(3f);
-            Game.Key(KeyCode.E);
-            Game.Key(KeyCode.E);
+            Game.SphereChoices();
             Assert.Equal(new[] { "> 1. Who are you?", "2. Sing for me.", "3. Bye." }, Game.Buttons());
             Game.Key(KeyCode.Alpha4);
             Assert.Equal(3, Game.Buttons().Count);
@@ -78,9 +76,7 @@ namespace NucleusCity.Tests
         {
             Game.Start("Environment");
             Interactable sphere = Game.Named<Interactable>("Sphere");
-            Game.WalkTo(3f);
-            Game.Key(KeyCode.E);
-            Game.Key(KeyCode.E);
+            Game.SphereChoices();
             Game.Key(KeyCode.Alpha1);
             Assert.True(sphere.interVars["askedName"]);
             Assert.Equal("Glow", sphere.anims[0].GetAnim());
@@ -124,9 +120,7 @@ namespace NucleusCity.Tests
         public void ChangeLevelAndComeBack()
         {
             Game.Start("Environment");
-            Game.WalkTo(3f);
-            Game.Key(KeyCode.E);
-            Game.Key(KeyCode.E);
+            Game.SphereChoices();
             Game.Key(KeyCode.Alpha1);
             Game.Key(KeyCode.E);
             Game.Key(KeyCode.E);

@@ -14,9 +14,7 @@ namespace NucleusCity.Tests
             EndAction bye = (EndAction)sphere.interactions[0].actions[11];
             bye.setInteraction = true;
             bye.newInteraction = 42;
-            Game.WalkTo(3f);
-            Game.Key(KeyCode.E);
-            Game.Key(KeyCode.E);
+            Game.SphereChoices();
             Game.Key(KeyCode.Alpha3);
             StringWriter log = new StringWriter();
             TextWriter stdout = System.Console.Out;
@@ -50,9 +48,7 @@ namespace NucleusCity.Tests
         public void WaitHoldsItsGameTimeAndStopsWhilePaused()
         {
             Game.Start("Environment");
-            Game.WalkTo(3f);
-            Game.Key(KeyCode.E);
-            Game.Key(KeyCode.E);
+            Game.SphereChoices();
             Game.Key(KeyCode.Alpha2);
             Engine.Seconds(1.5f);
             Assert.Empty(Game.Buttons());
