@@ -7,12 +7,12 @@ namespace NucleusCity
     [System.Serializable]
     public class Interactable : Activator, ISerializationCallbackReceiver
     {
-        [SerializeReference] public List<int> interKeys = new List<int>();    
+        public List<int> interKeys = new List<int>();    
         [SerializeReference] public List<Interaction> interValues = new List<Interaction>();    
         [SerializeReference] public Dictionary<int, Interaction> interactions = new Dictionary<int, Interaction>();
 
-        [SerializeReference] public List<string> interVarKeys = new List<string>();    
-        [SerializeReference] public List<bool> interVarValues = new List<bool>();    
+        public List<string> interVarKeys = new List<string>();    
+        public List<bool> interVarValues = new List<bool>();    
         [SerializeReference] public Dictionary<string, bool> interVars = new Dictionary<string, bool>();   
         
         public List<InterSwitcher> interSwitches = new List<InterSwitcher>();

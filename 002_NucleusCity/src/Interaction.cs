@@ -9,7 +9,7 @@ namespace NucleusCity
         public string interactionName;
 
         public int highestKey;
-        [SerializeReference] public List<int> actKeys = new List<int>();    
+        public List<int> actKeys = new List<int>();    
         [SerializeReference] public List<Action> actValues = new List<Action>();    
         [SerializeReference] public Dictionary<int, Action> actions = new Dictionary<int, Action>();
 
