@@ -1,7 +1,13 @@
 namespace System.Runtime.CompilerServices
 {
-    internal sealed partial class RefSafetyRulesAttribute
+    [AttributeUsage(AttributeTargets.Module, AllowMultiple = false, Inherited = false)]
+    internal sealed class RefSafetyRulesAttribute : System.Attribute
     {
         public readonly int Version;
+
+        public RefSafetyRulesAttribute(int version)
+        {
+            Version = version;
+        }
     }
 }
