@@ -23,18 +23,16 @@ namespace NucleusCity
 
         public void SetMusicVolume(float sliderValue)
         {
-            float sliderVal = sliderValue;
-            mixer.SetFloat("musicVolume", Mathf.Log10(sliderVal) * 20);
-            PlayerPrefs.SetFloat("musicVolume", sliderVal);
-            manager.musicVolume = sliderVal;
+            mixer.SetFloat("musicVolume", Mathf.Log10(sliderValue) * 20);
+            PlayerPrefs.SetFloat("musicVolume", sliderValue);
+            manager.musicVolume = sliderValue;
         }
 
         public void SetSFXVolume(float sliderValue)
         {
-            float sliderVal = sliderValue;
-            mixer.SetFloat("sfxVolume", Mathf.Log10(sliderVal) * 20);
-            PlayerPrefs.SetFloat("sfxVolume", sliderVal);
-            manager.sfxVolume = sliderVal;
+            mixer.SetFloat("sfxVolume", Mathf.Log10(sliderValue) * 20);
+            PlayerPrefs.SetFloat("sfxVolume", sliderValue);
+            manager.sfxVolume = sliderValue;
         }
 
         private void LoadMusicVolume()
