@@ -70,14 +70,14 @@ namespace NucleusCity
             ui.FadeOut();
         }
 
-        public void PauseThing(bool thing)
+        public void PauseThing(bool show)
         {
-            pauseUI.ActivateUI(thing);
+            pauseUI.ActivateUI(show);
         }
 
-        public void SettingsThing(bool thing)
+        public void SettingsThing(bool show)
         {
-            pauseUI.ActivateSettings(thing);
+            pauseUI.ActivateSettings(show);
         }
 
         public void LevelEndup()

@@ -7,13 +7,13 @@ namespace NucleusCity
         [SerializeField] private Interactable interactable;
         [SerializeField] private float waitTime;
         
-        private bool doTheThing;
-        private bool wasTheThing;
+        private bool canActivate;
+        private bool wasInInteraction;
         
         protected override void Start()
         {
             base.Start();
-            doTheThing = true;
+            canActivate = true;
         }
 
         protected override void Update()
@@ -29,18 +29,18 @@ namespace NucleusCity
             
             if (interactable.PublicInInteraction() == true)
             {
-                doTheThing = false;
+                canActivate = false;
             }
-            else if (doTheThing == false && wasTheThing == true)
+            else if (canActivate == false && wasInInteraction == true)
             {
                 StartCoroutine(CoyoteTime());
             }
-            wasTheThing = interactable.PublicInInteraction();
+            wasInInteraction = interactable.PublicInInteraction();
         }
 
         protected override void Activate()
         {
-            if (doTheThing)
+            if (canActivate)
             {
                 interactable.PublicActivate();
             }
@@ -49,7 +49,7 @@ namespace NucleusCity
         private System.Collections.IEnumerator CoyoteTime()
         {
             yield return new WaitForSeconds(waitTime);
-            doTheThing = true;
+            canActivate = true;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace NucleusCity
 
         private void Start()
         {
-            StartCoroutine(DoTheThing());
+            StartCoroutine(StartIntro());
             inter.endEvent.AddListener(EndEvent);
         }
 
@@ -21,7 +21,7 @@ namespace NucleusCity
             StartCoroutine(EndItAll());
         }
 
-        private IEnumerator DoTheThing()
+        private IEnumerator StartIntro()
         {
             yield return new WaitForSeconds(0.1f);
             inter.MoveAlong();

@@ -44,10 +44,10 @@ namespace NucleusCity
             PlayerPrefs.SetFloat("sfxVolume", volume);
         }
 
-        public void MakeSettings(bool thing)
+        public void MakeSettings(bool show)
         {
-            menuButtons.SetActive(!thing);
-            settingsButtons.SetActive(thing);
+            menuButtons.SetActive(!show);
+            settingsButtons.SetActive(show);
             Spinny();
         }
 

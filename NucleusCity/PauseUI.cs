@@ -25,16 +25,16 @@ namespace NucleusCity
             }
         }
 
-        public void ActivateUI(bool thing)
+        public void ActivateUI(bool show)
         {
-            pauseMenu.SetActive(thing);
+            pauseMenu.SetActive(show);
         }
 
-        public void ActivateSettings(bool thing)
+        public void ActivateSettings(bool show)
         {
-            pauseMenu.SetActive(!thing);
-            settingsMenu.SetActive(thing);
-            manager.pauseManager.pauseSettings = thing;
+            pauseMenu.SetActive(!show);
+            settingsMenu.SetActive(show);
+            manager.pauseManager.pauseSettings = show;
         }
 
         public void Resume()
