@@ -5,7 +5,7 @@ using Xunit;
 
 namespace NucleusCity.Tests
 {
-    public class JobTests
+    public class FeatureTests
     {
         [Fact]
         public void Walk()
